@@ -1,0 +1,16 @@
+using Core.Security;
+
+namespace Core.Util
+{
+    public class IntercomHelper
+    {
+        /// <summary>
+        /// Derives the user hash from the username and a fixed key passed to SHA256CryptoProvider.
+        /// </summary>
+        public static string GetUserHash(string username)
+        {
+            var secretToken = SHA256CryptoProvider.ComputeHash(username, "INTERCOM_SECRET_PLACEHOLDER");
+            return secretToken;
+        }
+    }
+}

@@ -44,20 +44,17 @@ namespace Core.Extensions
         public static DataTable ToDataTable<T>(this IEnumerable<T> items)
         {
             var tb = CreateDataTableForPropertiesOfType<T>();
-            var properties = typeof(T).GetProperties();
+            var properties = Array.FindAll(typeof(T).GetProperties(), p => p.CanRead);
 
             foreach (T item in items)
             {
                 DataRow dr = tb.NewRow();
 
-                // Column i is filled from property i, so they line up only while every property of
-                // T is readable.
+                // Column i is filled from readable property i, the columns' own order; a null is
+                // stored as DBNull.
                 for (int i = 0; i < tb.Columns.Count; i++)
                 {
-                    if (properties[i].CanRead)
-                    {
-                        dr[i] = properties[i].GetValue(item, null);
-                    }
+                    dr[i] = properties[i].GetValue(item, null) ?? DBNull.Value;
                 }
 
                 tb.Rows.Add(dr);

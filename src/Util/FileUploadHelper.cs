@@ -212,7 +212,12 @@ namespace Core.Util
                 //Create the new bitmap
                 using (var resizedBitmap = new System.Drawing.Bitmap(newwidth, newheight, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
                 {
-                    resizedBitmap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                    // A JPEG without resolution units reads as 0 dpi under libgdiplus, which
+                    // SetResolution refuses; the bitmap then keeps its own.
+                    if (img.HorizontalResolution > 0 && img.VerticalResolution > 0)
+                    {
+                        resizedBitmap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                    }
 
 
                     //Create the new graphics object
@@ -578,7 +583,12 @@ namespace Core.Util
                 //Create the new bitmap
                 using (var resizedBitmap = new System.Drawing.Bitmap(newwidth, newheight, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
                 {
-                    resizedBitmap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                    // A JPEG without resolution units reads as 0 dpi under libgdiplus, which
+                    // SetResolution refuses; the bitmap then keeps its own.
+                    if (img.HorizontalResolution > 0 && img.VerticalResolution > 0)
+                    {
+                        resizedBitmap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                    }
 
 
                     //Create the new graphics object

@@ -160,8 +160,7 @@ namespace Core.Util
                 }
                 else
                 {
-                    _settings.SubPaths.Remove("thumbs/");
-                    _settings.SubPaths.ToList().ForEach(p =>
+                    _settings.SubPaths.Where(p => p.Key != "thumbs/").ToList().ForEach(p =>
                     {
                         _s3Util.TransferFile(fileStream, typeFolder + p.Key + _fileInfo.FileName);
                     });
@@ -281,7 +280,7 @@ namespace Core.Util
                 throw new ArgumentException("Invalid chunk location.");
             }
 
-            foreach (var f in Directory.GetFiles(HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["DataLibFolder"] + "temp." + uniqueIdentifier)).OrderBy(f => int.Parse(f.Split('\\').Last())).ToList())
+            foreach (var f in Directory.GetFiles(HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["DataLibFolder"] + "temp." + uniqueIdentifier)).OrderBy(f => int.Parse(f.Split(Path.DirectorySeparatorChar).Last())).ToList())
             {
                 if (!System.IO.File.Exists(imageName))
                 {
@@ -308,7 +307,7 @@ namespace Core.Util
 
             foreach (var _dir in Directory.GetDirectories(HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["DataLibFolder"])))
             {
-                var _path = _dir.Split('\\');
+                var _path = _dir.Split(Path.DirectorySeparatorChar);
                 if (_path[_path.Length - 1].StartsWith("temp."))
                 {
                     Directory.Delete(_dir, true);

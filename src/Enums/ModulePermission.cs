@@ -1,7 +1,7 @@
 namespace Core.Enums
 {
     /// <summary>
-    /// Backed by long because values reach 2^38 = 274877906944, past int's top of 2^31 - 1. Each
+    /// Backed by long because values reach 2^41 = 2199023255552, past int's top of 2^31 - 1. Each
     /// value is a power of two, so a set of rights is their bitwise OR, e.g. ViewPurchaseOrder |
     /// CreatePurchaseOrder = 3. A single right is tested with &amp;.
     /// </summary>
@@ -50,16 +50,16 @@ namespace Core.Enums
         CreatePurchase = (long)68719476736,
         UpdatePurchase = (long)137438953472,
         DeletePurchase = (long)274877906944,
-        ViewBanking = (long)2147483648,
-        Finance = (long)8589934592,
-        ReconcileBankAccount = (long)4294967296,
-        CreateUpdateBankAccount = (long)4294967296,
+        ViewBanking = (long)549755813888,
+        Finance = (long)2199023255552,
+        ReconcileBankAccount = (long)1099511627776,
+        CreateUpdateBankAccount = (long)1099511627776,
         CreateReceipt = (long)8192,
         UpdateReceipt = (long)16384,
         DeleteReceipt = (long)32768,
         ViewCreditNote = (long)8192,
         CreateCreditNote = (long)16384,
-        CreateDebitNote = (long)8192,
-        ViewDebitNote = (long)16384,
+        CreateDebitNote = (long)16384,
+        ViewDebitNote = (long)8192,
     }
 }

@@ -126,6 +126,15 @@ namespace Core.Tests
         }
 
         [Fact]
+        public void EachRightIsItsOwnBit()
+        {
+            var rights = ModulePermission.ViewUser | ModulePermission.ViewCreditNote;
+
+            Assert.False(rights.HasFlag(ModulePermission.ViewBanking));
+            Assert.False(rights.HasFlag(ModulePermission.CreateDebitNote));
+        }
+
+        [Fact]
         public void IntercomUserHashIsTheHmacSha256OfTheUserAsHex()
         {
             Assert.Equal("86707f075aa22919adf8efcb620328c60b0e7b8a75bb8a38c3e233159ce2b18d", IntercomHelper.GetUserHash("user@example.com"));

@@ -308,7 +308,7 @@ namespace Core.Util
             foreach (var _dir in Directory.GetDirectories(HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["DataLibFolder"])))
             {
                 var _path = _dir.Split(Path.DirectorySeparatorChar);
-                if (_path[_path.Length - 1].StartsWith("temp."))
+                if (_path[_path.Length - 1] == "temp." + uniqueIdentifier)
                 {
                     Directory.Delete(_dir, true);
                 }
@@ -397,8 +397,10 @@ namespace Core.Util
                     }
                 }
 
-                var mybitmap = new Bitmap(img);
-                mybitmap.Save(_path);
+                using (var mybitmap = new Bitmap(img))
+                {
+                    mybitmap.Save(_path);
+                }
             }
         }
 
@@ -540,10 +542,13 @@ namespace Core.Util
                     }
                 }
 
-                var mybitmap = new Bitmap(img);
-                var stream = new MemoryStream();
-                mybitmap.Save(stream, imageFormat);
-                return stream;
+                using (var mybitmap = new Bitmap(img))
+                {
+                    var stream = new MemoryStream();
+                    mybitmap.Save(stream, imageFormat);
+                    stream.Position = 0;
+                    return stream;
+                }
             }
         }
 

@@ -67,6 +67,8 @@ namespace Core.Tests
             Assert.Equal("images/thumbs/" + file.FileName, file.ThumbPath);
             Assert.Equal(new Size(40, 20), Media.SizeOf(s3.DownloadFileToByteArray("images/" + file.FileName)));
             Assert.Equal(new Size(10, 5), Media.SizeOf(s3.DownloadFileToByteArray(file.ThumbPath)));
+            // The turned image is read from its start.
+            Assert.Equal(0, FileUploadHelper.ChangeOrientation(new MemoryStream(Media.Image(ImageFormat.Jpeg)), ImageFormat.Jpeg).Position);
         }
 
         [Fact]

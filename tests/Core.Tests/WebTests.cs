@@ -94,14 +94,21 @@ namespace Core.Tests
                 FileUploadHelper.UploadChunks(new ChunkContext("ten"), file, "movie", "10");
                 FileUploadHelper.UploadChunks(new ChunkContext("one,"), file, "movie", "1");
                 FileUploadHelper.UploadChunks(new ChunkContext("two,"), file, "movie", "2");
+                FileUploadHelper.UploadChunks(new ChunkContext("other"), file, "other", "1");
                 FileUploadHelper.ProcessChunks("movie", file);
                 var dataLib = HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["DataLibFolder"]);
                 var text = File.ReadAllText(Path.Combine(dataLib, file.TempFileName));
                 File.Delete(Path.Combine(dataLib, file.TempFileName));
-                return text + "|" + Directory.Exists(Path.Combine(dataLib, "temp.movie"));
+                var otherKept = File.Exists(Path.Combine(dataLib, "temp.other", "1"));
+                if (otherKept)
+                {
+                    Directory.Delete(Path.Combine(dataLib, "temp.other"), true);
+                }
+                return text + "|" + Directory.Exists(Path.Combine(dataLib, "temp.movie")) + "|" + otherKept;
             });
 
-            Assert.Equal("one,two,ten|False", joined);
+            // Another upload's chunks, still coming in, are left where they are.
+            Assert.Equal("one,two,ten|False|True", joined);
         }
 
         [Fact]

@@ -266,10 +266,9 @@ namespace Core.Util
             {
                 using (var wc = new WebClient())
                 {
-                    using (MemoryStream ms = new MemoryStream(wc.DownloadData(address)))
-                    {
-                        return Image.FromStream(ms);
-                    }
+                    // The image reads from its stream for as long as it lives, so the stream stays open.
+                    MemoryStream ms = new MemoryStream(wc.DownloadData(address));
+                    return Image.FromStream(ms);
                 }
             }
             catch(Exception)

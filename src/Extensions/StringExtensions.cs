@@ -10,6 +10,10 @@ namespace Core.Extensions
 
     public static class StringExtensions
     {
+        // One generator for every reference code: new ones made within the same clock tick would
+        // start from the same seed and repeat each other's numbers.
+        private static readonly Random random = new Random();
+
         /// <summary>
         /// Uses the current UI culture; words already all capitals, such as "VAT", are left as they
         /// are.
@@ -288,10 +292,10 @@ namespace Core.Extensions
                 return str;
             }
 
-            // Input made only of spaces is empty after this, and str[0] below then throws.
+            // Input made only of spaces is empty after this, and stays empty.
             str = str.RemoveWhitespace();
 
-            if (!string.IsNullOrEmpty(prefix))
+            if (!string.IsNullOrEmpty(prefix) && str.Length > 0)
             {
                 // Remove prevous
                 if (str[0] == '0')
@@ -322,8 +326,8 @@ namespace Core.Extensions
                 str = str.Insert(8, " "); 
             }
 
-            // Input made only of spaces is empty here, so str[0] throws when a prefix is given.
-            if (!string.IsNullOrEmpty(prefix))
+            // Input made only of spaces is empty here, and stays empty.
+            if (!string.IsNullOrEmpty(prefix) && str.Length > 0)
             {
                 // Remove prevous
                 if (str[0] == '0')
@@ -471,7 +475,7 @@ namespace Core.Extensions
             return string.Format("{0}{1}{2}" 
                                     , ConfigurationManager.AppSettings["AppID"]
                                     , DateTime.Now.ToString("yyyyMMdd")
-                                    , new Random().Next(0, 1000000).ToString("000000"));
+                                    , NextRandom(1000000).ToString("000000"));
         }
 
         /// <summary>
@@ -499,7 +503,16 @@ namespace Core.Extensions
                 return str;
             }
 
-            return new Random().Next(0, 1000000).ToString("000000");
+            return NextRandom(1000000).ToString("000000");
+        }
+
+        // Random is not thread-safe, so requests take turns with it.
+        private static int NextRandom(int maxValue)
+        {
+            lock (random)
+            {
+                return random.Next(0, maxValue);
+            }
         }
     }
 }

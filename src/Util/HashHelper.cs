@@ -10,9 +10,11 @@ namespace Core.Util
         /// </summary>
         public static string GetHash(string input)
         {
-            SHA256 sha = new SHA256CryptoServiceProvider();
-            byte[] data = sha.ComputeHash(Encoding.UTF8.GetBytes(input));
-            return System.Convert.ToBase64String(data);
+            using (SHA256 sha = new SHA256CryptoServiceProvider())
+            {
+                byte[] data = sha.ComputeHash(Encoding.UTF8.GetBytes(input));
+                return System.Convert.ToBase64String(data);
+            }
         }
 
         /// <summary>

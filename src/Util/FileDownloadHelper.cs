@@ -218,7 +218,7 @@ namespace Core.Util
                 path = path + "images/";
             }
 
-            return DownloaImage(CombineAddress(path, fileName));
+            return DownloadImage(CombineAddress(path, fileName));
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace Core.Util
         /// </summary>
         public static Image GetImageFromFile(FileDownloadSettings _setting, string path, string originalFileName = null)
         {  
-            return DownloaImage(path);
+            return DownloadImage(path);
         }
 
 
@@ -260,7 +260,7 @@ namespace Core.Util
             }
         }
 
-        private static Image DownloaImage(string address)
+        private static Image DownloadImage(string address)
         {
             try
             {

@@ -210,7 +210,7 @@ namespace Core.Extensions
             foreach (char c in input.ToCharArray())
             {
                 // Is lowercase alphabet or a number or a dash char or a nordic char
-                if (!((c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == 'å' || c == 'ä' || c == 'ö' || c == 197 || c == 196 || c == 214 || c == 230 || c == 198 || c == 248 || c == 216))
+                if (!((c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == 'å' || c == 'ä' || c == 'ö' || c == 'Å' || c == 'Ä' || c == 'Ö' || c == 'æ' || c == 'Æ' || c == 'ø' || c == 'Ø'))
                 {
                     toRemove.Add(c);
                 }
@@ -233,7 +233,7 @@ namespace Core.Extensions
             // Valid if all chars are one of the following: Lowercase alphabet, number, dash or nordic char
             foreach (char c in name.ToCharArray())
             {
-                if (!((c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == 'å' || c == 'ä' || c == 'ö' || c == 197 || c == 196 || c == 214 || c == 230 || c == 198 || c == 248 || c == 216))
+                if (!((c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == 'å' || c == 'ä' || c == 'ö' || c == 'Å' || c == 'Ä' || c == 'Ö' || c == 'æ' || c == 'Æ' || c == 'ø' || c == 'Ø'))
                 {
                     return false;
                 }

@@ -31,8 +31,6 @@ namespace Core.Util
         {
             var response = HttpContext.Current.Response;
 
-            // Get file extension
-            string extension = fileName.Split('.').Last().ToLower();
             // FolderName, when given, replaces documentType as the folder.
             if (FolderName != null)
             {
@@ -106,10 +104,6 @@ namespace Core.Util
         /// </summary>
         public static byte[] DownloadFileToByteArray(string fileName, FileDownloadSettings _setting, string originalFileName = null)
         {
-            // Get file extension
-            string extension = fileName.Split('.').Last().ToLower();
-
-
             string path = _setting.PathPrefix;
 
             MediaTypes fileMediaType = FileUploadHelper.getMediaType(fileName);
@@ -192,9 +186,6 @@ namespace Core.Util
         /// </summary>
         public static Image GetImageFromFile(string fileName, FileDownloadSettings _setting, string path, string originalFileName = null)
         {
-            // Get file extension
-            string extension = fileName.Split('.').Last().ToLower();
-             
             MediaTypes fileMediaType = FileUploadHelper.getMediaType(fileName);
 
             if (fileMediaType == MediaTypes.Pdf)

@@ -16,8 +16,7 @@ namespace Core.Extensions
         public static string TranslateResource(this ResourceManager ResourceManager, string Key, CultureType Language)
         {
             var ResourceSet = ResourceManager.GetResourceSet(new CultureInfo(Language.ToString().ToLower()), true, true);
-            var Text = ResourceSet.GetString(Key).Trim();
-            return Text;
+            return ResourceSet.GetString(Key).Trim();
         }
 
         public static string GetKey(this ResourceManager ResourceManager, string Value, CultureType Language)
@@ -25,8 +24,7 @@ namespace Core.Extensions
             var ResourceSet = ResourceManager.GetResourceSet(new CultureInfo(Language.ToString().ToLower()), true, true);
             // Reverse lookup by exact, case-sensitive text; with no match the default entry has a
             // null Key, so ToString throws.
-            var Key = ResourceSet.Cast<DictionaryEntry>().Where(a => a.Value.ToString() == Value).FirstOrDefault().Key.ToString().Trim();
-            return Key;
+            return ResourceSet.Cast<DictionaryEntry>().Where(a => a.Value.ToString() == Value).FirstOrDefault().Key.ToString().Trim();
         }
     }
 }

@@ -9,8 +9,7 @@ namespace Core.Util
         /// </summary>
         public static string GetUserHash(string username)
         {
-            var secretToken = SHA256CryptoProvider.ComputeHash(username, "INTERCOM_SECRET_PLACEHOLDER");
-            return secretToken;
+            return SHA256CryptoProvider.ComputeHash(username, "INTERCOM_SECRET_PLACEHOLDER");
         }
     }
 }
